@@ -1,0 +1,119 @@
+using UnityEngine;
+
+/// <summary>
+/// Touch steering wheel: angle is in degrees, clamped to ±360, and springs back toward 0 at
+/// backSpeed degrees per second when released.
+/// </summary>
+public class PanCtrl : MonoBehaviour {
+	public float angle=0;
+	private float nowAngle=0;
+	public float backSpeed=50;
+	private Vector2 panCenter;
+	private Vector2 cPoint;
+	private Vector2 sPoint;
+	public Camera UIcamera;
+	private bool isTouch=false;
+	private int fId;
+	private Touch nowTouch;
+	private tk2dSprite sprite;
+	private int fint=-1;
+	// Use this for initialization
+	void Start () {
+		// The screen-space centre is taken once, so it does not follow the wheel if the wheel
+		// moves later.
+		Vector3 wrp=UIcamera.WorldToScreenPoint(transform.position);
+		panCenter.Set(wrp.x,wrp.y);
+		Debug.Log(panCenter);
+		sprite=GetComponent<tk2dSprite>();
+		sprite.color=new Color(1,1,1,0.6f);
+
+
+		iTween.RotateTo(gameObject,new Vector3(0,0,180),Time.deltaTime);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		RaycastHit hit;
+		Ray ray;
+		bool hitg=false;
+		if(isTouch==false){
+			// Only a touch that begins on the collider grabs the wheel. Its fingerId is kept so
+			// other fingers are ignored.
+			for(int i=0;i<Input.touchCount;i++){
+				Touch t=Input.GetTouch(i);
+				ray=UIcamera.ScreenPointToRay(t.position);
+				hitg=collider.Raycast(ray,out hit,100000000);
+				if(hitg&&t.phase==TouchPhase.Began){
+					isTouch=true;
+					sprite.color=new Color(1,1,1,1);
+					fId=t.fingerId;
+					nowTouch=t;
+					fint=i;
+					cPoint.Set(nowTouch.position.x,nowTouch.position.y);
+					cPoint=cPoint-panCenter;
+					sPoint=cPoint;
+					break;
+				}
+				
+			}
+		}else{
+			for(int i=0;i<Input.touchCount;i++){
+				Touch t=Input.GetTouch(i);
+				if(t.phase==TouchPhase.Ended&&t.fingerId==fId){
+					isTouch=false;
+					sprite.color=new Color(1,1,1,0.6f);
+					break;
+				}
+			}
+		}			
+			
+			
+		if(isTouch){
+			foreach (Touch t in Input.touches) {
+				if(t.fingerId==fId){
+					cPoint=t.position;
+				}
+			}
+			
+			cPoint=cPoint-panCenter;
+			int dOP=0;
+			// Vector2.Angle is unsigned, so the direction comes from comparing atan(y/x) of the
+			// old and new vectors. From (100,0) to (100,10) the atan rises, giving about +5.7
+			// degrees.
+			float cPOPCAngle=Mathf.Atan(cPoint.y/cPoint.x);
+			float sPOPCAngle=Mathf.Atan(sPoint.y/sPoint.x);
+			if(cPOPCAngle>sPOPCAngle){
+				dOP=1;
+			}else{
+				dOP=-1;
+			}
+			nowAngle=dOP*Vector2.Angle(cPoint,sPoint);
+			angle=angle+nowAngle;
+			nowAngle=0;
+			sPoint=cPoint;
+			if(angle>360){
+				angle=360;
+			}
+			if(angle<-360){
+				angle=-360;
+			}
+			
+			transform.rotation=Quaternion.Euler(new Vector3(0,0,angle));	
+		}else{
+			// Because of Ceil, the wheel comes to rest with angle in (-1, 0]. For example, 0.3
+			// still rounds up to 1 and keeps turning back.
+			if( Mathf.Ceil(angle)>0){
+				angle=angle-backSpeed*Time.deltaTime;
+			}
+			if(Mathf.Ceil(angle)<0){
+				angle=angle+backSpeed*Time.deltaTime;
+			}
+			transform.rotation=Quaternion.Euler(new Vector3(0,0,angle));
+		}
+		// During play the Horizontal axis overwrites angle every frame, and axis 1 gives -90. The
+		// transform shows this value on the next frame.
+		if(!GameData.isStop&&!GameData.isGameOver&&!GameData.isWin){
+			angle=Input.GetAxis("Horizontal")*-90f;
+		}
+	}
+}
