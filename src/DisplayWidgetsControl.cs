@@ -28,9 +28,6 @@ public class DisplayWidgetsControl : MonoBehaviour {
 		buttons[4].OnClick -= OnClickCameraView;	
 	}
 	void Start () {
-		// The key is set to -1 right before it is read, so the check below is always false and the
-		// hints always show.
-		PlayerPrefs.SetInt("Display",-1);
 		if(PlayerPrefs.GetInt("Display",-1)==1)
 		{
 			Destroy(gameObject);

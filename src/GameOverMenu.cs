@@ -15,8 +15,7 @@ public class GameOverMenu : MonoBehaviour {
 	public bool isOn=false;
 
 	/// <summary>
-	/// Focus steps through 0 to 4, and 4 matches no button, so one step of the cycle highlights
-	/// nothing.
+	/// Focus steps through the four buttons, 0 to 3, with wrap-around.
 	/// </summary>
 	int focusIndex = -1;//-1,eat nothing;0:retry;1:chooseLevel;2:mainMenu;3:moreGame;
 	float focusScale=1.2f;
@@ -114,7 +113,7 @@ public class GameOverMenu : MonoBehaviour {
 		if(isDown)
 		{
 			focusIndex++;
-			if(focusIndex>4)
+			if(focusIndex>3)
 			{
 				focusIndex=0;
 			}
@@ -123,7 +122,7 @@ public class GameOverMenu : MonoBehaviour {
 			focusIndex--;
 			if(focusIndex<0)
 			{
-				focusIndex=4;
+				focusIndex=3;
 			}
 		}
 		switch(focusIndex)

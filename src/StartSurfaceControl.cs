@@ -84,9 +84,7 @@ public class StartSurfaceControl : MonoBehaviour {
         //判斷是否使用PC
         if (Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            // On the Windows player this sets isPC to false, the opposite of what the check
-            // suggests.
-            GameData.isPC = false;
+            GameData.isPC = true;
         }
         if (Application.systemLanguage == SystemLanguage.English)
         {
