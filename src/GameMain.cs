@@ -174,10 +174,11 @@ public class GameMain : MonoBehaviour {
 				{
 					// Gas is released and re-pressed around the gear switch so the torque takes
 					// the new direction.
-					if(isGasOn)
+					bool wasGasOn=isGasOn;
+					if(wasGasOn)
 						OnGasUp(gasButton);
 					TierodButton.IsOn=!TierodButton.IsOn;
-					if(isGasOn)
+					if(wasGasOn)
 						OnGasDown(gasButton);
 				}
 				if(Input.GetKeyDown(KeyCode.L))
