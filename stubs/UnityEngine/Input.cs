@@ -6,7 +6,7 @@ namespace UnityEngine {
 
 	public enum KeyCode { A, D, I, J, K, L, P, Escape, Return, KeypadEnter, Menu, UpArrow, DownArrow, LeftArrow, RightArrow }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch {
 		public int fingerId;

@@ -50,7 +50,6 @@ namespace UnityEngine {
 			if (near <= 0 || near > far || near > maxDistance) return false;
 			hitInfo.point = ray.origin + ray.direction * near;
 			hitInfo.distance = near;
-			hitInfo.collider = this;
 			return true;
 		}
 	}
@@ -84,7 +83,6 @@ namespace UnityEngine {
 	public struct RaycastHit {
 		public Vector3 point;
 		public float distance;
-		public Collider collider;
 	}
 
 	public class Collision {
