@@ -43,9 +43,7 @@ namespace UnityEngine {
 		/// Builds an object tree kept out of the scene, for Resources.Load and for scenes' fields.
 		/// </summary>
 		public static GameObject Prefab(string path, System.Func<GameObject> build) {
-			building = true;
 			GameObject root = build();
-			building = false;
 			foreach (GameObject g in Tree(root)) {
 				g.inScene = false;
 				objects.Remove(g);
