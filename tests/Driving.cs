@@ -217,14 +217,14 @@ public class Driving : Play {
 
 	[Fact]
 	public void TheGameOverButtonsRetryChooseReturnAndShowMoreGames() {
-		Run("move Car 5 0.6 4", "wait 0.02");
+		Run("move Car 5 0.6 4", "wait 0.1");
 		Assert.True(Logs("click GameOverMenu/moreGames", "MoreGame"));
 		Run("click GameOverMenu/retryButton");
 		Assert.False(GameData.isGameOver);
-		Run("move Car 5 0.6 4", "wait 0.02", "click GameOverMenu/chooseButton");
+		Run("move Car 5 0.6 4", "wait 0.1", "click GameOverMenu/chooseButton");
 		Assert.Equal("ChooseLevel", Scene);
 		Load("Level1");
-		Run("move Car 5 0.6 4", "wait 0.02", "click GameOverMenu/backButton");
+		Run("move Car 5 0.6 4", "wait 0.1", "click GameOverMenu/backButton");
 		Assert.Equal("StartSurface", Scene);
 	}
 

@@ -141,9 +141,8 @@ public class HelpAndLevels : Play {
 	[Fact]
 	public void HelpPagesSlideThreeUnitsAPageAndHideTheButtonsAtTheEnds() {
 		Load("Help");
-		Run("wait 0.5");
 		Assert.Equal(0f, T("Help/btnPrePage").localScale.x);
-		Run("click btnNextPage", "wait 0.3");
+		Run("click btnPrePage", "wait 0.06", "click btnNextPage", "wait 0.5");
 		Assert.Equal(-3f, T("Help/pages").position.x, 3);
 		Assert.Equal(1f, T("Help/btnPrePage").localScale.x);
 		Run("click btnNextPage", "wait 0.3");
@@ -210,7 +209,7 @@ public class HelpAndLevels : Play {
 	[Fact]
 	public void ChooseLevelPagesAndReturnsToTheStartScreen() {
 		Load("ChooseLevel");
-		Run("wait 0.5", "click btnNextPage", "wait 0.3");
+		Run("click btnPrePage", "wait 0.06", "click btnNextPage", "wait 0.5");
 		Assert.Equal(-3f, T("ChooseLevel/pages").position.x, 3);
 		Assert.Equal(0f, T("ChooseLevel/btnNextPage").localScale.x);
 		Run("click btnPrePage", "wait 0.3");

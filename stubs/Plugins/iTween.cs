@@ -107,6 +107,10 @@ public class iTween : MonoBehaviour {
 		if (!started) {
 			started = true;
 			from = Get();
+			// The newest tween of a kind wins: those of its kind already running on the object end.
+			foreach (iTween other in gameObject.GetComponents<iTween>()) {
+				if (other != this && other.started && other.kind == kind) Destroy(other);
+			}
 		}
 		float t = time <= 0 ? 1 : System.Math.Min((elapsed + 0.001f - delay) / time, 1);
 		// easeOutBack overshoots the target a little before settling on it.

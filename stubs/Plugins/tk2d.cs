@@ -7,9 +7,12 @@ public class tk2dUIItem : MonoBehaviour {
 	public event System.Action OnClick;
 
 	/// <summary>
-	/// A click counts only while the item is enabled and its object active.
+	/// A click counts only while the item is enabled, its object active and not scaled to nothing,
+	/// since an item is hit through its collider.
 	/// </summary>
 	public void Click() {
+		Vector3 scale = transform.lossyScale;
+		if (scale.x == 0 || scale.y == 0) return;
 		if (enabled && gameObject.activeInHierarchy && OnClick != null) OnClick();
 	}
 }
