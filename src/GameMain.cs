@@ -205,7 +205,7 @@ public class GameMain : MonoBehaviour {
 				if(Input.GetKeyUp(KeyCode.J))
 				{
 					OnBreakUp(breakeButton);
-					if(isGasOn)
+					if(Input.GetKey(KeyCode.K))
 						OnGasDown(gasButton);
 				}
 

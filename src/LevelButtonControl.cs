@@ -87,6 +87,7 @@ public class LevelButtonControl : MonoBehaviour {
 			levelNum.text=level.ToString();
 			levelNum.Commit();
 			lockLevel.renderer.enabled=false;
+			button.OnClick-=LoadLevel;
 			button.OnClick+=LoadLevel;
 			button.enabled=true;
 		}

@@ -77,12 +77,12 @@ public class PanCtrl : MonoBehaviour {
 			
 			cPoint=cPoint-panCenter;
 			int dOP=0;
-			// Vector2.Angle is unsigned, so the direction comes from comparing atan(y/x) of the
-			// old and new vectors. From (100,0) to (100,10) the atan rises, giving about +5.7
-			// degrees.
-			float cPOPCAngle=Mathf.Atan(cPoint.y/cPoint.x);
-			float sPOPCAngle=Mathf.Atan(sPoint.y/sPoint.x);
-			if(cPOPCAngle>sPOPCAngle){
+			// Vector2.Angle is unsigned, so the direction comes from the sine of the turn between
+			// the old and new polar angles. From (100,0) to (100,10) it is positive, giving about
+			// +5.7 degrees.
+			float cPOPCAngle=Mathf.Atan2(cPoint.y,cPoint.x);
+			float sPOPCAngle=Mathf.Atan2(sPoint.y,sPoint.x);
+			if(Mathf.Sin(cPOPCAngle-sPOPCAngle)>0){
 				dOP=1;
 			}else{
 				dOP=-1;
@@ -110,9 +110,9 @@ public class PanCtrl : MonoBehaviour {
 			}
 			transform.rotation=Quaternion.Euler(new Vector3(0,0,angle));
 		}
-		// During play the Horizontal axis overwrites angle every frame, and axis 1 gives -90. The
+		// During play any Horizontal axis input overwrites angle, and axis 1 gives -90. The
 		// transform shows this value on the next frame.
-		if(!GameData.isStop&&!GameData.isGameOver&&!GameData.isWin){
+		if(!GameData.isStop&&!GameData.isGameOver&&!GameData.isWin&&Input.GetAxis("Horizontal")!=0){
 			angle=Input.GetAxis("Horizontal")*-90f;
 		}
 	}

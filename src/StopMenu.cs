@@ -144,7 +144,7 @@ public class StopMenu : MonoBehaviour {
 	
 	public void Show(){
 		this.gameObject.active = true;
-		this.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+		this.transform.localScale = new Vector3(0.0f, 0.0f, 1.0f);
 		GameData.isStop = true;
 		iTween.ScaleTo(this.gameObject, iTween.Hash("name", "stopmenu", "time", 0.3, "x", 1, "y", 1, "EaseType", "easeOutBack"));
 		// Each opening starts with no button focused.

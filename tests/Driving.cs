@@ -46,6 +46,10 @@ public class Driving : Play {
 		Run("release J");
 		Assert.Equal(10f, Car.wfl.brakeTorque);
 		Assert.False(Car.leftLight.enabled || Car.rightLight.enabled);
+		Run("key K", "key J");
+		Assert.Equal(0f, Car.wfl.motorTorque);
+		Run("release J");
+		Assert.Equal(50f, Car.wfl.motorTorque);
 	}
 
 	[Fact]
@@ -113,12 +117,16 @@ public class Driving : Play {
 		Assert.Equal(1f, Get<tk2dSprite>("Pan").color.a);
 		Run("touch 0 Moved 0.01 1");
 		Assert.Equal(89.4f, pan.angle, 1);
-		Run("touch 0 Moved -0.01 1", "touch 0 Moved -1 0", "touch 0 Moved -0.01 -1", "touch 0 Moved 0.01 -1", "touch 0 Moved 1 0", "touch 0 Moved 0.01 1");
+		Run("touch 0 Moved -0.01 1");
+		Assert.Equal(90.6f, pan.angle, 1);
+		Run("touch 0 Moved -1 0", "touch 0 Moved -0.01 -1", "touch 0 Moved 0.01 -1", "touch 0 Moved 1 0", "touch 0 Moved 0.01 1");
 		Assert.Equal(360f, pan.angle);
 		Run("touch 0 Ended 0.01 1", "wait 1");
 		Assert.Equal(360f - 51, pan.angle, 1);
 		Assert.Equal(0.6f, Get<tk2dSprite>("Pan").color.a);
-		Run("set GameData.isStop false", "key RightArrow");
+		Run("set GameData.isStop false", "touch 0 Began 0.01 1", "touch 0 Moved 1 0");
+		Assert.Equal(360f - 51 - 89.4f, pan.angle, 1);
+		Run("touch 0 Ended 1 0", "key RightArrow");
 		Assert.Equal(-90f, pan.angle);
 		Run("release RightArrow");
 	}
@@ -153,15 +161,15 @@ public class Driving : Play {
 
 	[Fact]
 	public void ThePauseMenuRetriesChoosesReturnsAndShowsMoreGames() {
-		Run("move Car 0 0.6 4", "key P", "click StopMenu/retryButton");
+		Run("move Car 0 0.6 4", "key P", "wait 0.3", "click StopMenu/retryButton");
 		Assert.Equal(0f, T("Car").position.z);
 		Assert.False(GameData.isStop);
-		Run("key P");
+		Run("key P", "wait 0.3");
 		Assert.True(Logs("click StopMenu/moreGames", "MoreGame"));
 		Run("click StopMenu/chooseButton");
 		Assert.Equal("ChooseLevel", Scene);
 		Load("Level1");
-		Run("key P", "click StopMenu/backButton");
+		Run("key P", "wait 0.3", "click StopMenu/backButton");
 		Assert.Equal("StartSurface", Scene);
 	}
 

@@ -20,6 +20,10 @@ namespace UnityEngine {
 		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		static readonly List<Touch> touchList = new List<Touch>();
 
+		public static bool GetKey(KeyCode key) {
+			return held.Contains(key);
+		}
+
 		public static bool GetKeyDown(KeyCode key) {
 			return down.Contains(key);
 		}

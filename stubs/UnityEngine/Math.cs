@@ -179,12 +179,16 @@ namespace UnityEngine {
 			return System.Math.Abs(f);
 		}
 
-		public static float Atan(float f) {
-			return (float)System.Math.Atan(f);
+		public static float Atan2(float y, float x) {
+			return (float)System.Math.Atan2(y, x);
 		}
 
 		public static float Ceil(float f) {
 			return (float)System.Math.Ceiling(f);
+		}
+
+		public static float Sin(float f) {
+			return (float)System.Math.Sin(f);
 		}
 	}
 }
