@@ -221,13 +221,12 @@ public class GameMain : MonoBehaviour {
 		if(!GameData.isStop)
 		{
 			GameData.gameTime-=Time.deltaTime;
-            int gameTime;
-            gameTime = (int)(GameData.gameTime);
+            int gameTime = (int)GameData.gameTime;
 			if(gameTime<0)
 			{
                 gameTime=0;
 			}
-			Timetext.text="Time:"+(gameTime).ToString()+"s";
+			Timetext.text="Time:"+gameTime.ToString()+"s";
 			Timetext.Commit();
 		}
 
