@@ -77,13 +77,13 @@ public class SettingControl : MonoBehaviour {
 		
 		if(isSound){
 			if(GameData.isOnSound){
-				soundPointer.transform.localRotation=Quaternion.Euler(new Vector3(0,0,0+0));
+				soundPointer.transform.localRotation=Quaternion.Euler(new Vector3(0,0,0));
 			}else{
 				soundPointer.transform.localRotation=Quaternion.Euler(new Vector3(0,0,225));
 			}
 		}else{
 			if(GameData.isOnBgm){
-				bgmPointer.transform.localRotation=Quaternion.Euler(new Vector3(0,0,0+0));
+				bgmPointer.transform.localRotation=Quaternion.Euler(new Vector3(0,0,0));
 			}else{
 				bgmPointer.transform.localRotation=Quaternion.Euler(new Vector3(0,0,225));
 			}

@@ -10,7 +10,7 @@ public class StopStage : MonoBehaviour {
 	void Start () {
         if (!isShowCube)
         {
-            cube2.renderer.enabled = false; ;
+            cube2.renderer.enabled = false;
             cube1.renderer.enabled = false;
         }
 	}
