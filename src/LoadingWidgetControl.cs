@@ -13,9 +13,9 @@ public class LoadingWidgetControl : MonoBehaviour {
 	void Start () 
 	{
 		Debug.Log("Start Loading");
-		animation1.GetComponent<tk2dSpriteAnimator>().Play("Dot");
-		animation2.GetComponent<tk2dSpriteAnimator>().Play("right");
-		animation3.GetComponent<tk2dSpriteAnimator>().Play("right");
+		animation1.Play("Dot");
+		animation2.Play("right");
+		animation3.Play("right");
 	}
 	
 	

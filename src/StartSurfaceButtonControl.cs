@@ -17,7 +17,7 @@ public class StartSurfaceButtonControl : MonoBehaviour {
 	}
 
 	public void HidePic(){
-		animator.GetComponent<tk2dSpriteAnimator>().Stop();
+		animator.Stop();
 		// Zero scale hides both sprites while keeping them active, so ShowPic can scale them back.
 		t_Pic.transform.localScale = new Vector3(0, 0, 0);
 		t_txt.transform.localScale = new Vector3(0, 0, 0);
@@ -29,7 +29,7 @@ public class StartSurfaceButtonControl : MonoBehaviour {
 	/// </summary>
 	public float OpenBox(float time = 1){
 		deltaTime = time;
-			animator.GetComponent<tk2dSpriteAnimator>().Play("Open");
+			animator.Play("Open");
 			Debug.Log(this.gameObject.name + " Play Open Clip");
 			StartCoroutine(ShowPic(deltaTime));
 		return deltaTime;
