@@ -58,7 +58,6 @@ public class ChooseLevelControl : MonoBehaviour {
 	int interval=100;
 
 	void Update () {
-		if(Application.platform == RuntimePlatform.Android)
 		if(Application.platform == RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Escape))
 		{
 			Application.LoadLevel("StartSurface");
