@@ -16,13 +16,13 @@ public class PanCtrl : MonoBehaviour {
 	private int fId;
 	private Touch nowTouch;
 	private tk2dSprite sprite;
-	private int fint=-1;
+	private int fingerIndex=-1;
 	// Use this for initialization
 	void Start () {
 		// The screen-space centre is taken once, so it does not follow the wheel if the wheel
 		// moves later.
-		Vector3 wrp=UIcamera.WorldToScreenPoint(transform.position);
-		panCenter.Set(wrp.x,wrp.y);
+		Vector3 screenCenter=UIcamera.WorldToScreenPoint(transform.position);
+		panCenter.Set(screenCenter.x,screenCenter.y);
 		Debug.Log(panCenter);
 		sprite=GetComponent<tk2dSprite>();
 		sprite.color=new Color(1,1,1,0.6f);
@@ -35,20 +35,20 @@ public class PanCtrl : MonoBehaviour {
 	void Update () {
 		RaycastHit hit;
 		Ray ray;
-		bool hitg=false;
+		bool isHit=false;
 		if(isTouch==false){
 			// Only a touch that begins on the collider grabs the wheel. Its fingerId is kept so
 			// other fingers are ignored.
 			for(int i=0;i<Input.touchCount;i++){
 				Touch t=Input.GetTouch(i);
 				ray=UIcamera.ScreenPointToRay(t.position);
-				hitg=collider.Raycast(ray,out hit,100000000);
-				if(hitg&&t.phase==TouchPhase.Began){
+				isHit=collider.Raycast(ray,out hit,100000000);
+				if(isHit&&t.phase==TouchPhase.Began){
 					isTouch=true;
 					sprite.color=new Color(1,1,1,1);
 					fId=t.fingerId;
 					nowTouch=t;
-					fint=i;
+					fingerIndex=i;
 					cPoint.Set(nowTouch.position.x,nowTouch.position.y);
 					cPoint=cPoint-panCenter;
 					sPoint=cPoint;
@@ -76,18 +76,18 @@ public class PanCtrl : MonoBehaviour {
 			}
 			
 			cPoint=cPoint-panCenter;
-			int dOP=0;
+			int direction=0;
 			// Vector2.Angle is unsigned, so the direction comes from the sine of the turn between
 			// the old and new polar angles. From (100,0) to (100,10) it is positive, giving about
 			// +5.7 degrees.
-			float cPOPCAngle=Mathf.Atan2(cPoint.y,cPoint.x);
-			float sPOPCAngle=Mathf.Atan2(sPoint.y,sPoint.x);
-			if(Mathf.Sin(cPOPCAngle-sPOPCAngle)>0){
-				dOP=1;
+			float cPointAngle=Mathf.Atan2(cPoint.y,cPoint.x);
+			float sPointAngle=Mathf.Atan2(sPoint.y,sPoint.x);
+			if(Mathf.Sin(cPointAngle-sPointAngle)>0){
+				direction=1;
 			}else{
-				dOP=-1;
+				direction=-1;
 			}
-			nowAngle=dOP*Vector2.Angle(cPoint,sPoint);
+			nowAngle=direction*Vector2.Angle(cPoint,sPoint);
 			angle=angle+nowAngle;
 			nowAngle=0;
 			sPoint=cPoint;
