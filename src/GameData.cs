@@ -19,7 +19,7 @@ public class GameData : MonoBehaviour {
 	public static float soundValue=1;
 	public static float bgmValue=1;
 
-	public static bool isPC = true;
+	public static bool isPC = false;
 
 	/// <summary>
 	/// Seconds left in the countdown; GameMain sets it per level and obstacles subtract from it.

@@ -54,6 +54,9 @@ public class Driving : Play {
 
 	[Fact]
 	public void SteeringUnderForwardGasLightsOneSide() {
+		Run("set Application.platform WindowsPlayer");
+		Load("StartSurface");
+		Load("Level1");
 		Run("key K", "key RightArrow");
 		Assert.Equal(30f, Car.wfl.steerAngle);
 		Assert.True(Car.rightLight.enabled);
@@ -126,6 +129,9 @@ public class Driving : Play {
 		Assert.Equal(0.6f, Get<tk2dSprite>("Pan").color.a);
 		Run("set GameData.isStop false", "touch 0 Began 0.01 1", "touch 0 Moved 1 0");
 		Assert.Equal(360f - 51 - 89.4f, pan.angle, 1);
+		Run("wait 0.02");
+		Assert.Equal(-(pan.angle / 360) * Car.maxSteer, Car.wfl.steerAngle, 3);
+		Assert.Equal(-(pan.angle / 360) * Car.maxSteer, Car.wfr.steerAngle, 3);
 		Run("touch 0 Ended 1 0", "key RightArrow");
 		Assert.Equal(-90f, pan.angle);
 		Run("release RightArrow");

@@ -76,7 +76,7 @@ public class StartScreen : Play {
 		Load("StartSurface");
 		Run("key Escape", "release Escape");
 		Assert.False(Engine.quit);
-		Run("set Application.platform WindowsPlayer", "set GameData.isPC false");
+		Run("set Application.platform WindowsPlayer");
 		Load("StartSurface");
 		Assert.True(GameData.isPC);
 		Run("key Escape", "release Escape");
